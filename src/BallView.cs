@@ -8,16 +8,16 @@ public class BallView : MonoBehaviour, IView
 {
 
     public int id;
-    HourLocs hour_positions;
+    protected HourLocs hour_positions;
     float maxScale;
 
-    GameObject indicator;         //Il valore della rotazione dell'indicatore
+    protected GameObject indicator;         //Il valore della rotazione dell'indicatore
 
-    SpriteRenderer spriteRendererBall;
+    protected SpriteRenderer spriteRendererBall;
     public Sprite initialBall;
     public Sprite ambiguousBall;
     public Sprite reinforcedBall;
-    private int currentSprite;
+    protected int currentSprite;
     float reinforcement_range = 0.05f;
 
     
@@ -94,7 +94,7 @@ public class BallView : MonoBehaviour, IView
 
    
 
-    public void update_view(int current_hour, bool reinforcement_on)
+    public virtual void update_view(int current_hour, bool reinforcement_on)
     {
         // l'indicatore si ingrandisce mentre corriamo in senso orario, dopo di che ci abbiamo messo a fare 1 giro facciamo 
         // il ciclo contrario.
@@ -136,5 +136,10 @@ public class BallView : MonoBehaviour, IView
     public GameObject get_gameObject()
     {
         return gameObject;
+    }
+
+    GameObject IView.gameObject
+    {
+        get { return gameObject; }
     }
 }

@@ -16,5 +16,5 @@ public interface IView
     void win();
     int get_id();
     void set_id(int id);
-    GameObject get_gameObject();
+    GameObject gameObject { get; }
 }
