@@ -1,0 +1,78 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Game state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game afresh, as the README's command does, in a folder of its own, and
+/// drives it with the lines a user types.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
+    MyGnomonController scene;
+    protected float loadedAt;
+
+    protected GameTest()
+    {
+        Application.dataPath = Path.Combine(folder, "Data");
+        GameState.gameState = null;
+        GameState.audioOn = true;
+        GameState.rotationSpeed = 25;
+        GameState.pauseGame = false;
+        Start();
+    }
+
+    protected static string SaveFile => Application.dataPath + "\\myGameData.txt";
+
+    protected static string TraceFile => Application.dataPath + "\\myGameTrace.csv";
+
+    protected void Start()
+    {
+        GameState.gameState = null;
+        Session.Start();
+        Do();
+    }
+
+    /// <summary>Types the lines; false once the game has quit.</summary>
+    protected bool Do(params string[] lines)
+    {
+        bool running = lines.All(Session.Do);
+        if (Scenes.controller != scene)
+        {
+            scene = Scenes.controller;
+            loadedAt = Time.time;
+        }
+        return running;
+    }
+
+    /// <summary>Space in the middle of the hour when the clock stands at its mark.</summary>
+    protected bool Press(int clock)
+    {
+        float hour = 30f / GameState.rotationSpeed;
+        float wait = loadedAt + hour * (clock + 0.5f) - Time.time - 1 / 60f;
+        while (wait < 0)
+            wait += 12 * hour;
+        return Do("wait " + wait.ToString(CultureInfo.InvariantCulture), "space");
+    }
+
+    protected static T Named<T>(string name) => Scenes.named[name].GetComponent<T>();
+
+    protected static Vector3 At(string name) => Scenes.named[name].transform.position;
+
+    // The views of the clocks in the scene now.
+    protected static IView[] Views() =>
+        GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<IView>()).Where(v => v != null).ToArray();
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+        Assert.Empty(SceneHost.errors);
+    }
+}
