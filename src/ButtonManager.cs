@@ -102,11 +102,11 @@ public class ButtonManager : MonoBehaviour {
             levelID = (GameState.selectedStage - 1) * 10 + GameState.selectedLevel;
         else {
             // When the game is not paused, selectedLevel already points one past the level just
-            // played, so it is stepped back. Stage 7, level 1 steps back to level 0, which the
-            // clamp turns into 6/10.
+            // played, so it is stepped back. After a 10th level that is level 0 of the next
+            // stage, which steps back to level 10 of the stage before (stage 7 gives 6/10).
             GameState.selectedLevel--;
-            if (GameState.selectedStage == 7) {
-                GameState.selectedStage = 6;
+            if (GameState.selectedLevel == 0) {
+                GameState.selectedStage--;
                 GameState.selectedLevel = 10;
             }
             // Outside the Results scene, levelID keeps its starting value of 0.

@@ -40,16 +40,24 @@ public abstract class GameTest : IDisposable
         Do();
     }
 
-    /// <summary>Types the lines; false once the game has quit.</summary>
+    /// <summary>Types the lines, a wait frame by frame to see when a scene loads; false once the game has quit.</summary>
     protected bool Do(params string[] lines)
     {
-        bool running = lines.All(Session.Do);
-        if (Scenes.controller != scene)
+        foreach (string line in lines)
         {
-            scene = Scenes.controller;
-            loadedAt = Time.time;
+            int frames = line.StartsWith("wait ") ? (int)Math.Round(float.Parse(line[5..], CultureInfo.InvariantCulture) * 60) : 1;
+            for (int i = 0; i < frames; i++)
+            {
+                if (!Session.Do(frames > 1 || line.StartsWith("wait ") ? "wait 0.0167" : line))
+                    return false;
+                if (Scenes.controller != scene)
+                {
+                    scene = Scenes.controller;
+                    loadedAt = Time.time;
+                }
+            }
         }
-        return running;
+        return true;
     }
 
     /// <summary>Space in the middle of the hour when the clock stands at its mark.</summary>
