@@ -131,10 +131,9 @@ public class LevelTests : GameTest
         Assert.Equal((true, false), (Scenes.named["Star1"].activeSelf, Scenes.named["Star2"].activeSelf));
         Press(2);
         Assert.Equal("Level3", GameState.actualScene);
+        Finish();
         Press(0);
-        Do("wait 0.1");
-        Press(0);
-        Assert.Equal("Levels", GameState.actualScene);
+        Assert.Equal(("Levels", 1), (GameState.actualScene, GameState.selectedStage));
     }
 
     [Fact]
