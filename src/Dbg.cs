@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.IO;
 
 /// <summary>
@@ -11,7 +12,7 @@ public static class Dbg
 {
     public static void Trace(string text)
     {
-        string record = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + text;
+        string record = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + text;
         Debug.Log(record);
         File.AppendAllText(Application.dataPath + "\\myGameTrace.csv", record + "\n");
     }
