@@ -48,7 +48,7 @@ public abstract class GameTest : IDisposable
             int frames = line.StartsWith("wait ") ? (int)Math.Round(float.Parse(line[5..], CultureInfo.InvariantCulture) * 60) : 1;
             for (int i = 0; i < frames; i++)
             {
-                if (!Session.Do(frames > 1 || line.StartsWith("wait ") ? "wait 0.0167" : line))
+                if (!Session.Do(line.StartsWith("wait ") ? "wait 0.0167" : line))
                     return false;
                 if (Scenes.controller != scene)
                 {

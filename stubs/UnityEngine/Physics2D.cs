@@ -64,11 +64,11 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
             }
 
+            Dictionary<Collider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, BodyOf);
             foreach ((Collider2D a, Collider2D b) in touching.ToList())
-                if (!colliders.Contains(a) || !colliders.Contains(b))
+                if (!bodies.ContainsKey(a) || !bodies.ContainsKey(b))
                     Touch(a, b, "OnTriggerExit2D", false);
 
-            Dictionary<Collider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, BodyOf);
             bool Moving(Collider2D c) => bodies[c] != null && before.ContainsKey(bodies[c]);
             var pairs = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
