@@ -22,7 +22,6 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Application.dataPath = Path.Combine(folder, "Data");
-        GameState.gameState = null;
         GameState.audioOn = true;
         GameState.rotationSpeed = 25;
         GameState.pauseGame = false;
