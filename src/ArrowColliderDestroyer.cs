@@ -87,8 +87,8 @@ public class ArrowColliderDestroyer : MonoBehaviour {
                 }
             }
 
-            // A Player leaving clears the flag at once, without looking at CollCounter.
-            if (other.tag == "Player") {
+            // A Player leaving clears the flag only when no counted obstacle still overlaps.
+            if (other.tag == "Player" && CollCounter == 0) {
                 if (this.name.CompareTo("InstanceDown") == 0) {
                     myGnomonController.downColl = 0;
 

@@ -365,8 +365,7 @@ public class MyGnomonController : MonoBehaviour {
 	// to give a number of stars to the player
 	private void showStars() {
 		// Star thresholds: up to 100 points gives no stars, 101–400 gives one, 401–700 gives two,
-		// and 1000 or more gives three. A score from 701 to 999 matches no branch, so the stars
-		// keep whatever visibility they had in the scene.
+		// and 701 or more gives three.
 		if (GameState.points <= 100) {
 			star1.SetActive(false);
 			star2.SetActive(false);
@@ -394,7 +393,7 @@ public class MyGnomonController : MonoBehaviour {
 					whiteStar3.SetActive(true);
 					return;
 				} else {
-					if (GameState.points >= 1000) {
+					if (GameState.points > 700) {
 						star1.SetActive(true);
 						star2.SetActive(true);
 						star3.SetActive(true);
@@ -430,7 +429,7 @@ public class MyGnomonController : MonoBehaviour {
 		// The gameplay selector is destroyed and the field is nulled. Update checks gnomon != null
 		// to decide between in-game and pause input, so this null is what switches the space key
 		// to the pause menu.
-		Destroy (gnomon); gnomon = null;
+		Destroy (gnomon.gameObject); gnomon = null;
 
 		// Records whether a player was mid-move when the pause happened, so that endPause can
 		// replay that player's lastMove on resume.
@@ -503,7 +502,7 @@ public class MyGnomonController : MonoBehaviour {
 		gnomonPause.remove_clock (restartClock);
 		
 		// Remove gnomon pause and set a new gnomon
-		Destroy (gnomonPause);
+		Destroy (gnomonPause.gameObject);
 		var MyGnomonLocation = new Vector3 (-130, 160, 1);
 		// A new selector replaces the one destroyed in Pause. setClocksPosition at the end
 		// rebuilds the pause and arrow clocks on it with fresh ids.
@@ -544,13 +543,14 @@ public class MyGnomonController : MonoBehaviour {
 			}
 		}
 
-		// Replays the move that was interrupted by the pause. The flags are never cleared here, so
-		// they stay true for later resumes.
+		// Replays the move that was interrupted by the pause. The flags are cleared here, so a
+		// later resume replays only what its own pause cut off.
 		if (redoGnomonLastMove)
 			PlayerGnomon.movePlayer (PlayerGnomon.lastMove);
 
 		if (redoKeyboardLastMove)
 			PlayerKeyboard.movePlayer (PlayerKeyboard.lastMove);
+		redoGnomonLastMove = redoKeyboardLastMove = false;
 		
 		// This must run after gnomon is recreated. It adds the pause and arrow clocks to the new
 		// instance and re-reads their ids.

@@ -187,6 +187,25 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void ContinueReplaysOnlyAMoveThatItsOwnPauseCutOff()
+    {
+        ToLevel(1, 1);
+        Do("wait 5.6", "down");
+        Press(0);
+        loadedAt = Time.time;
+        Press(2);
+        loadedAt = Time.time;
+        Do("wait 1", "up", "wait 1", "right", "wait 1");
+        AssertAt("Player2", -40, 20);
+        // Paused and continued at rest by the red wall, which continue removes: nothing moves.
+        Press(0);
+        loadedAt = Time.time;
+        Press(2);
+        Do("wait 1.5");
+        AssertAt("Player2", -40, 20);
+    }
+
+    [Fact]
     public void RestartAndBackWorkFromThePauseMenu()
     {
         ToLevel(1, 1);
