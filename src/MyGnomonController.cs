@@ -824,7 +824,7 @@ public class MyGnomonController : MonoBehaviour {
 								Dbg.Trace (", Gnomon click 'restartLevel' on Result scene");
 								break;
 							}
-						} else { // dovrebbe essere il caso Levels - the arrows/clock
+						} else if (GameState.actualScene.StartsWith ("Level")) { // dovrebbe essere il caso Levels - the arrows/clock
 
 							// Pause clock
 							if (winner == GameState.pauseClock) {

@@ -160,6 +160,8 @@ public class LevelTests : GameTest
         Assert.Equal("Continua", Scenes.controller.nextLevelText.text);
         Press(2);
         Assert.Equal("EndGame", GameState.actualScene);
+        Press(0);
+        Assert.Equal(3, Views().Length);
     }
 
     [Fact]
