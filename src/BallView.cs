@@ -98,9 +98,9 @@ public class BallView : MonoBehaviour, IView
     {
         // l'indicatore si ingrandisce mentre corriamo in senso orario, dopo di che ci abbiamo messo a fare 1 giro facciamo 
         // il ciclo contrario.
-        this.indicator.transform.localScale = new Vector2((float)(Math.Sin((double)-hour_positions.hourLocs[current_hour] * Math.PI / 180) + 1),
-                                                      (float)(Math.Sin((double)-hour_positions.hourLocs[current_hour] * Math.PI / 180) + 1))
-                                                         * this.maxScale / 2; ;
+        this.indicator.transform.localScale = new Vector2((float)(Math.Sin(-hour_positions.hourLocs[current_hour] * Math.PI / 180) + 1),
+                                                      (float)(Math.Sin(-hour_positions.hourLocs[current_hour] * Math.PI / 180) + 1))
+                                                         * this.maxScale / 2;
 
 
         // At the moment in position reinforces BClock

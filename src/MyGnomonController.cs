@@ -90,7 +90,7 @@ public class MyGnomonController : MonoBehaviour {
 
 	void Start(){
 		if (canvasGame != null) {
-			canvasGame.GetComponent<UnityEngine.UI.CanvasScaler> ().dynamicPixelsPerUnit = 2;
+			canvasGame.GetComponent<CanvasScaler> ().dynamicPixelsPerUnit = 2;
 		}
 		if (GameState.actualScene.CompareTo ("Results") == 0) {
 			AudioSource.PlayClipAtPoint(myClipWin, transform.position);

@@ -15,8 +15,8 @@ using UnityEngine.UI;
 		public GameObject finishButton;
 		public bool usesKeyboard;
 		
-		public PlayerController.Direction dir; 
-		public PlayerController.Direction lastMove; 
+		public Direction dir; 
+		public Direction lastMove; 
 		private int velocity;
 
 		public bool notChange;
