@@ -62,10 +62,10 @@ public abstract class GameTest : IDisposable
     /// <summary>Space in the middle of the hour when the clock stands at its mark.</summary>
     protected bool Press(int clock)
     {
-        float hour = 30f / GameState.rotationSpeed;
+        float hour = 360f / Config.num_divs_time / GameState.rotationSpeed;
         float wait = loadedAt + hour * (clock + 0.5f) - Time.time - 1 / 60f;
         while (wait < 0)
-            wait += 12 * hour;
+            wait += Config.num_divs_time * hour;
         return Do("wait " + wait.ToString(CultureInfo.InvariantCulture), "space");
     }
 

@@ -61,7 +61,7 @@ namespace UnityEngine
             foreach (Rigidbody2D body in active.SelectMany(o => o.components.OfType<Rigidbody2D>()).Where(b => !b.isKinematic))
             {
                 before[body] = body.transform.position;
-                body.transform.position += (Vector3)(body.velocity * deltaTime);
+                body.transform.position += body.velocity * deltaTime;
             }
 
             Dictionary<Collider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, BodyOf);
