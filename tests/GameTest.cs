@@ -17,7 +17,8 @@ public abstract class GameTest : IDisposable
 {
     readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
     MyGnomonController scene;
-    protected float loadedAt;
+    bool paused;
+    float loadedAt;
 
     protected GameTest()
     {
@@ -39,7 +40,10 @@ public abstract class GameTest : IDisposable
         Do();
     }
 
-    /// <summary>Types the lines, a wait frame by frame to see when a scene loads; false once the game has quit.</summary>
+    /// <summary>
+    /// Types the lines, a wait frame by frame to see when a scene loads or the game pauses or goes
+    /// on, which makes new clocks; false once the game has quit.
+    /// </summary>
     protected bool Do(params string[] lines)
     {
         foreach (string line in lines)
@@ -49,9 +53,10 @@ public abstract class GameTest : IDisposable
             {
                 if (!Session.Do(line.StartsWith("wait ") ? "wait 0.0167" : line))
                     return false;
-                if (Scenes.controller != scene)
+                if (Scenes.controller != scene || GameState.pauseGame != paused)
                 {
                     scene = Scenes.controller;
+                    paused = GameState.pauseGame;
                     loadedAt = Time.time;
                 }
             }

@@ -170,7 +170,6 @@ public class LevelTests : GameTest
         ToLevel(1, 1);
         Do("wait 5.8", "right");
         Press(0);
-        loadedAt = Time.time;
         Do("wait 0.1");
         Assert.True(GameState.pauseGame);
         Assert.True(Scenes.controller.canvasPause.activeSelf);
@@ -194,14 +193,11 @@ public class LevelTests : GameTest
         ToLevel(1, 1);
         Do("wait 5.6", "down");
         Press(0);
-        loadedAt = Time.time;
         Press(2);
-        loadedAt = Time.time;
         Do("wait 1", "up", "wait 1", "right", "wait 1");
         AssertAt("Player2", -40, 20);
         // Paused and continued at rest by the red wall, which continue removes: nothing moves.
         Press(0);
-        loadedAt = Time.time;
         Press(2);
         Do("wait 1.5");
         AssertAt("Player2", -40, 20);
@@ -213,12 +209,10 @@ public class LevelTests : GameTest
         ToLevel(1, 1);
         Do("right", "wait 1");
         Press(0);
-        loadedAt = Time.time;
         Press(3);
         Assert.Equal(("Level1", 0), (GameState.actualScene, GameState.points));
         Assert.True(Scenes.named["Banana"].activeSelf);
         Press(0);
-        loadedAt = Time.time;
         Press(0);
         Assert.Equal("Levels", GameState.actualScene);
     }
